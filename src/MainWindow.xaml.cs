@@ -231,7 +231,7 @@ namespace VELTELIO
             {
                 try
                 {
-                    RuntimeHelpers.GetObjectValue(Interaction.CreateObject("SAPI.SpVoice", ""));
+                    NewLateBinding.LateCall(Interaction.CreateObject("SAPI.SpVoice", ""), null, "Speak", new object[] { holdMessage }, null, null, null, true);
                 }
                 catch (Exception ex)
                 {
