@@ -88,12 +88,26 @@ namespace VELTELIO
                 }
 
                 this.LoadGrid(ref holdInfo);
+
+                // Each file's rows stand together, so a row with the same name as the row above
+                // it must also have the same version, or the versions do not match.
+                for (int i = 1, loopTo = Microsoft.VisualBasic.Information.UBound(holdInfo, 1); i <= loopTo; i++)
+                {
+                    if (Operators.CompareString(holdInfo[i].Name, holdInfo[i - 1].Name, false) == 0 && Operators.CompareString(holdInfo[i].Version, holdInfo[i - 1].Version, false) != 0)
+                    {
+                        functionReturnValue = false;
+                        return functionReturnValue;
+                    }
+                }
+
+                functionReturnValue = true;
             }
             catch (Exception ex)
             {
+                Interaction.MsgBox(ex.Message, Microsoft.VisualBasic.MsgBoxStyle.Exclamation, "Version Comparer");
+                functionReturnValue = false;
             }
 
-            functionReturnValue = true;
             return functionReturnValue;
         }
 
