@@ -152,7 +152,7 @@ namespace VELTELIO
             qcFile = QCCDIR + fileName;
             exeFile = EXEDIR + fileName;
             dllFile = DLLDIR + fileName;
-            RuntimeHelpers.GetObjectValue(Interaction.CreateObject("Scripting.FileSystemObject", ""));
+            Interaction.CreateObject("Scripting.FileSystemObject", "");
             // The file type comes from the last three characters of the name in any case. An EXE
             // gets two grid rows, while any other file also gets a DLL-share row. The seven names
             // in GetSettings give 3×2 + 4×3 = 18 rows.
@@ -247,7 +247,7 @@ namespace VELTELIO
                 {
                     NewLateBinding.LateCall(Interaction.CreateObject("SAPI.SpVoice", ""), null, "Speak", new object[] { holdMessage }, null, null, null, true);
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                 }
             }
