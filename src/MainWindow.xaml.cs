@@ -67,19 +67,19 @@ namespace VELTELIO
 
             try
             {
-                VELTELIO.MainWindow.GridData[] holdInfo = null;
+                GridData[] holdInfo = null;
                 // The list is checked for null before the loop, because UBound on null would
                 // throw.
                 if (Information.IsNothing(this._FilesToCheck))
                 {
-                    Interaction.MsgBox("There are no files in the list to check", Microsoft.VisualBasic.MsgBoxStyle.Exclamation, "Version Comparer");
+                    Interaction.MsgBox("There are no files in the list to check", MsgBoxStyle.Exclamation, "Version Comparer");
                     functionReturnValue = false;
                     return functionReturnValue;
                 }
 
                 // UBound returns the last index, so the loop runs from 0 through the end
                 // inclusive. Seven names give indexes 0 to 6.
-                for (int i = 0, loopTo = Microsoft.VisualBasic.Information.UBound(this._FilesToCheck, 1); i <= loopTo; i++)
+                for (int i = 0, loopTo = Information.UBound(this._FilesToCheck, 1); i <= loopTo; i++)
                 {
                     this.UpdateTextField(i);
                     // holdInfo is passed by ref because GetVersionData replaces the array each
@@ -91,7 +91,7 @@ namespace VELTELIO
 
                 // Each file's rows stand together, so a row with the same name as the row above
                 // it must also have the same version, or the versions do not match.
-                for (int i = 1, loopTo = Microsoft.VisualBasic.Information.UBound(holdInfo, 1); i <= loopTo; i++)
+                for (int i = 1, loopTo = Information.UBound(holdInfo, 1); i <= loopTo; i++)
                 {
                     if (Operators.CompareString(holdInfo[i].Name, holdInfo[i - 1].Name, false) == 0 && Operators.CompareString(holdInfo[i].Version, holdInfo[i - 1].Version, false) != 0)
                     {
@@ -104,7 +104,7 @@ namespace VELTELIO
             }
             catch (Exception ex)
             {
-                Interaction.MsgBox(ex.Message, Microsoft.VisualBasic.MsgBoxStyle.Exclamation, "Version Comparer");
+                Interaction.MsgBox(ex.Message, MsgBoxStyle.Exclamation, "Version Comparer");
                 functionReturnValue = false;
             }
 
@@ -115,11 +115,11 @@ namespace VELTELIO
         {
             // The position is shown 1-based against the total count, for example "(1/7)" for index
             // 0.
-            txtStatus.Text = "Processing file " + this._FilesToCheck[intX] + " (" + Conversions.ToString(intX + 1) + "/" + Conversions.ToString(checked(Microsoft.VisualBasic.Information.UBound(this._FilesToCheck, 1) + 1)) + ")";
+            txtStatus.Text = "Processing file " + this._FilesToCheck[intX] + " (" + Conversions.ToString(intX + 1) + "/" + Conversions.ToString(checked(Information.UBound(this._FilesToCheck, 1) + 1)) + ")";
             return "";
         }
 
-        private void LoadGrid(ref VELTELIO.MainWindow.GridData[] holdInfo)
+        private void LoadGrid(ref GridData[] holdInfo)
         {
             DataTable dt = new DataTable();
             dt.Clear();
@@ -131,7 +131,7 @@ namespace VELTELIO
             // later, so the rows added below still appear.
             grdMain.ItemsSource = dt.DefaultView;
 
-            int loopTo = Microsoft.VisualBasic.Information.UBound(holdInfo, 1);
+            int loopTo = Information.UBound(holdInfo, 1);
             for (int i = 0; i <= loopTo; i++)
             {
                 ref var stData = ref holdInfo[i];
@@ -146,7 +146,7 @@ namespace VELTELIO
         }
 
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
-        private void GetVersionData(string fileName, ref VELTELIO.MainWindow.GridData[] holdInfo)
+        private void GetVersionData(string fileName, ref GridData[] holdInfo)
         {
             string qcFile, exeFile, dllFile;
             qcFile = QCCDIR + fileName;
@@ -166,15 +166,15 @@ namespace VELTELIO
             {
                 // For the first file the array holds one element and upper stays 0, so this row
                 // goes to index 0.
-                holdInfo = new VELTELIO.MainWindow.GridData[upper + 1];
+                holdInfo = new GridData[upper + 1];
             }
             else
             {
                 // The array grows by one slot and keeps the existing entries, and upper becomes
                 // the new last index. For example, 3 entries (UBound 2) become 4, and the new row
                 // is written at index 3.
-                upper = checked(Microsoft.VisualBasic.Information.UBound(holdInfo, 1) + 1);
-                holdInfo = (VELTELIO.MainWindow.GridData[])Microsoft.VisualBasic.CompilerServices.Utils.CopyArray(holdInfo, new VELTELIO.MainWindow.GridData[upper + 1]);
+                upper = checked(Information.UBound(holdInfo, 1) + 1);
+                holdInfo = (GridData[])Utils.CopyArray(holdInfo, new GridData[upper + 1]);
             }
 
             ref var qccData = ref holdInfo[upper];
@@ -183,7 +183,7 @@ namespace VELTELIO
             qccData.Name = fileName.Trim();
             // Dir returns an empty string when nothing matches. In that case only Version is set,
             // and DateTime stays null, which shows as an empty cell.
-            if (Operators.CompareString(Microsoft.VisualBasic.FileSystem.Dir(qcFile, Microsoft.VisualBasic.FileAttribute.Normal), "", false) == 0)
+            if (Operators.CompareString(FileSystem.Dir(qcFile, FileAttribute.Normal), "", false) == 0)
             {
                 qccData.Version = "* not found *";
             }
@@ -194,17 +194,17 @@ namespace VELTELIO
                 qccData.Version = f.ProductVersion;
                 // The date is shown in 12-hour time with AM/PM, for example 03/07/2014 02:05:09
                 // PM.
-                qccData.DateTime = Strings.Format(Microsoft.VisualBasic.FileSystem.FileDateTime(qcFile), "MM/dd/yyyy hh:mm:ss tt");
+                qccData.DateTime = Strings.Format(FileSystem.FileDateTime(qcFile), "MM/dd/yyyy hh:mm:ss tt");
             }
 
             // Growing the array again puts this row right after the local install row, so each
             // file's rows stay together in the same order.
-            upper = checked(Microsoft.VisualBasic.Information.UBound(holdInfo, 1) + 1);
-            holdInfo = (VELTELIO.MainWindow.GridData[])Microsoft.VisualBasic.CompilerServices.Utils.CopyArray(holdInfo, new VELTELIO.MainWindow.GridData[upper + 1]);
+            upper = checked(Information.UBound(holdInfo, 1) + 1);
+            holdInfo = (GridData[])Utils.CopyArray(holdInfo, new GridData[upper + 1]);
             ref var exeData = ref holdInfo[upper];
             exeData.Folder = "EXE ";
             exeData.Name = fileName.Trim();
-            if (Operators.CompareString(Microsoft.VisualBasic.FileSystem.Dir(exeFile, Microsoft.VisualBasic.FileAttribute.Normal), "", false) == 0)
+            if (Operators.CompareString(FileSystem.Dir(exeFile, FileAttribute.Normal), "", false) == 0)
             {
                 exeData.Version = "* not found *";
             }
@@ -213,18 +213,18 @@ namespace VELTELIO
                 FileVersionInfo f;
                 f = FileVersionInfo.GetVersionInfo(exeFile);
                 exeData.Version = f.ProductVersion;
-                exeData.DateTime = Strings.Format(Microsoft.VisualBasic.FileSystem.FileDateTime(exeFile), "MM/dd/yyyy hh:mm:ss tt");
+                exeData.DateTime = Strings.Format(FileSystem.FileDateTime(exeFile), "MM/dd/yyyy hh:mm:ss tt");
             }
 
             // An empty dllFile marks an EXE, which has no row for the DLL share.
             if (Operators.CompareString(dllFile, "", false) != 0)
             {
-                upper = checked(Microsoft.VisualBasic.Information.UBound(holdInfo, 1) + 1);
-                holdInfo = (VELTELIO.MainWindow.GridData[])Microsoft.VisualBasic.CompilerServices.Utils.CopyArray(holdInfo, new VELTELIO.MainWindow.GridData[upper + 1]);
+                upper = checked(Information.UBound(holdInfo, 1) + 1);
+                holdInfo = (GridData[])Utils.CopyArray(holdInfo, new GridData[upper + 1]);
                 ref var dllData = ref holdInfo[upper];
                 dllData.Folder = "DLL ";
                 dllData.Name = fileName.Trim();
-                if (Operators.CompareString(Microsoft.VisualBasic.FileSystem.Dir(dllFile, Microsoft.VisualBasic.FileAttribute.Normal), "", false) == 0)
+                if (Operators.CompareString(FileSystem.Dir(dllFile, FileAttribute.Normal), "", false) == 0)
                 {
                     dllData.Version = "* not found *";
                 }
@@ -233,7 +233,7 @@ namespace VELTELIO
                     FileVersionInfo f;
                     f = FileVersionInfo.GetVersionInfo(dllFile);
                     dllData.Version = f.ProductVersion;
-                    dllData.DateTime = Strings.Format(Microsoft.VisualBasic.FileSystem.FileDateTime(dllFile), "MM/dd/yyyy hh:mm:ss tt");
+                    dllData.DateTime = Strings.Format(FileSystem.FileDateTime(dllFile), "MM/dd/yyyy hh:mm:ss tt");
                 }
             }
         }
